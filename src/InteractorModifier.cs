@@ -12,10 +12,6 @@ using Zinnia.Pointer;
 /// </summary>
 public class InteractorModifier : MonoBehaviour
 {
-    /// <summary>
-    /// Stored but never read here; objectGrabbed is what gates the ray logic.
-    /// </summary>
-    private bool objectGrabbedOverride = false;
     [Header("objectGrabbed")]
     public bool objectGrabbed;
     private Vector3 initialInteractorPossition;
@@ -45,7 +41,7 @@ public class InteractorModifier : MonoBehaviour
     }
     public void SetObjectGrabbed(bool value)
     {
-        objectGrabbedOverride = value;
+        objectGrabbed = value;
     }
 
     public void UpdateGrabbed()
@@ -91,9 +87,7 @@ public class InteractorModifier : MonoBehaviour
             {
                 Debug.Log("NAME ISSSSSSS" + interactorFacade.GetComponent<InteractorFacade>().GrabbedObjects[0].name);
                 interactorFacade.GetComponent<InteractorFacade>().Ungrab();
-                // Indexes GrabbedObjects[0] after Ungrab, so this throws if Ungrab has already
-                // emptied the list.
-                Debug.Log("IS IT STILL IN?" + interactorFacade.GetComponent<InteractorFacade>().GrabbedObjects[0].name);
+                Debug.Log("IS IT STILL IN?" + (interactorFacade.GetComponent<InteractorFacade>().GrabbedObjects.Count > 0));
             }
             Debug.Log("SHOULD BE DE ATACHED");
         }
