@@ -19,8 +19,7 @@ public class OutlinerSwitch : MonoBehaviour
 
 
     /// <summary>
-    /// Sets glow to 1 or 0; activated is only ever set to true, so later calls with false do not
-    /// reset it.
+    /// Sets glow to 1 or 0; activated keeps the last choice for Start.
     /// </summary>
     public void MakeGlow(bool activate)
     {
@@ -34,6 +33,7 @@ public class OutlinerSwitch : MonoBehaviour
         }
         else 
         {
+            activated = false;
             foreach (Material m in materials)
             {
                 m.SetFloat("_glowAmount", 0);
