@@ -30,7 +30,6 @@ public static class Scene
     {
         var zone = new GameObject("Hat Zone").AddComponent<ConicalHatSnap>();
         zone.hats = hatTags.Select(tag => new ConicalHatSnap.HatGroup { hatTag = tag, hatEvent = new UnityEvent() }).ToArray();
-        zone.VictoryCondition = new UnityEvent();
         return zone;
     }
 
