@@ -23,7 +23,7 @@ public class InteractorModifier : MonoBehaviour
     public GameObject interactorFacade;
     public GameObject dropHelpImage;
 
-    private GameObject lastGrabbedObject;
+    private GameObject lastHitObject;
 
     private InteractableFacade iFacadeHit;
     public GameObject helpCanvas;
@@ -118,13 +118,13 @@ public class InteractorModifier : MonoBehaviour
 
             // Turns off the previous outline before taking the new hit, so only the currently hit
             // object stays outlined.
-            if(lastGrabbedObject != null)
-                if (lastGrabbedObject.transform.parent.parent.GetComponent<OutlinerSwitch>())
+            if(lastHitObject != null)
+                if (lastHitObject.transform.parent.parent.GetComponent<OutlinerSwitch>())
                 {
-                    lastGrabbedObject.transform.parent.parent.GetComponent<OutlinerSwitch>().ActivateOutline(false);
+                    lastHitObject.transform.parent.parent.GetComponent<OutlinerSwitch>().ActivateOutline(false);
                 }
 
-            lastGrabbedObject = rayHit.collider.gameObject;
+            lastHitObject = rayHit.collider.gameObject;
 
 
             if (rayHit.collider.transform.parent.parent.GetComponent<InteractableFacade>() && !objectGrabbed)
@@ -163,10 +163,10 @@ public class InteractorModifier : MonoBehaviour
             {
                 helpCanvas.SetActive(false);
 
-                if (lastGrabbedObject != null)
-                    if (lastGrabbedObject.transform.parent.parent.GetComponent<OutlinerSwitch>())
+                if (lastHitObject != null)
+                    if (lastHitObject.transform.parent.parent.GetComponent<OutlinerSwitch>())
                     {
-                        lastGrabbedObject.transform.parent.parent.GetComponent<OutlinerSwitch>().ActivateOutline(false);
+                        lastHitObject.transform.parent.parent.GetComponent<OutlinerSwitch>().ActivateOutline(false);
                     }
             }
             
@@ -204,10 +204,10 @@ public class InteractorModifier : MonoBehaviour
         else
         {
             // Nothing hit: hide the outline, the hint canvas and any remote touch.
-            if (lastGrabbedObject != null)
-                if (lastGrabbedObject.transform.parent.parent.GetComponent<OutlinerSwitch>())
+            if (lastHitObject != null)
+                if (lastHitObject.transform.parent.parent.GetComponent<OutlinerSwitch>())
                 {
-                    lastGrabbedObject.transform.parent.parent.GetComponent<OutlinerSwitch>().ActivateOutline(false);
+                    lastHitObject.transform.parent.parent.GetComponent<OutlinerSwitch>().ActivateOutline(false);
                 }
             helpCanvas.SetActive(false);
             if (iFacadeHit != null)
