@@ -197,7 +197,7 @@ public class InteractorModifier : MonoBehaviour
                 catch
                 { }
                 // Parks the interactor at the world origin while a button is targeted.
-                interactor.transform.position = new Vector3(0, 0.0f, 0.0f);
+                interactor.transform.position = Vector3.zero;
             }
 
         }
