@@ -1,5 +1,5 @@
 // The engine's part for the project's scripts: builds the scene, runs frames through the stand-in
-// engine and prints what each job did.
+// engine and prints what each script did.
 using System;
 using UnityEngine;
 using VRTK.Prefabs.Interactions.Interactables;
@@ -20,7 +20,7 @@ foreach (string priceTag in new[] { "150TAG", "99TAG", "Sticker" })
     {
         priceZone.Snap(snapped);
     }
-    Console.WriteLine($"1. snapped {priceTag}: \"{priceZone.yellowMessages.text}\", cradle texture " +
+    Console.WriteLine($"snapped {priceTag}: \"{priceZone.yellowMessages.text}\", cradle texture " +
         $"{priceZone.extRenderer.material.GetTexture("_MainTexture").name}, victories {victories}");
 }
 
@@ -34,7 +34,7 @@ foreach (string hatTag in new[] { "Top Hat", "Scarf" })
 {
     hatWorn = "none";
     hatZone.Snap(new GameObject(hatTag) { tag = hatTag });
-    Console.WriteLine($"2. snapped {hatTag}: hat event for {hatWorn}");
+    Console.WriteLine($"snapped {hatTag}: hat event for {hatWorn}");
 }
 
 var outline = new Material("Outline");
@@ -48,46 +48,46 @@ bell.GetComponent<OutlinerSwitch>().MakeGlow(true);
 var holder = hand.interactorFacade.GetComponent<InteractorFacade>();
 holder.Grab(can.GetComponent<InteractableFacade>());
 hand.ForceRelease();
-Console.WriteLine($"7. ForceRelease before any hit: {holder.GrabbedObjects.Count} held");
+Console.WriteLine($"ForceRelease before any hit: {holder.GrabbedObjects.Count} held");
 
 Material Own(GameObject interactable) => interactable.GetComponent<OutlinerSwitch>().materials[0];
 void Aim(string at, float yaw)
 {
     hand.transform.rotation = Quaternion.Euler(0, yaw, 0);
     Engine.Frame(0.02f);
-    Console.WriteLine($"4. ray at {at}: hint \"{hand.hintTarget.text}\", help canvas {hand.helpCanvas.activeSelf}, " +
+    Console.WriteLine($"ray at {at}: hint \"{hand.hintTarget.text}\", help canvas {hand.helpCanvas.activeSelf}, " +
         $"can outline {Own(can).GetFloat("_OutlineAT")}, interactor at {hand.interactor.transform.position}, " +
         $"bell remote touch {bell.GetComponent<InteractableFacade>().remoteTouching}");
 }
 
 Aim("the can", 0);
-Console.WriteLine($"3. hints: \"{can.GetComponent<ConicalHintSetter>().hintString}\", \"{bell.GetComponent<ConicalHintSetter>().hintString}\"");
-Console.WriteLine($"8. glow: can {Own(can).GetFloat("_glowAmount")}, bell {Own(bell).GetFloat("_glowAmount")}, " +
+Console.WriteLine($"hints: \"{can.GetComponent<ConicalHintSetter>().hintString}\", \"{bell.GetComponent<ConicalHintSetter>().hintString}\"");
+Console.WriteLine($"glow: can {Own(can).GetFloat("_glowAmount")}, bell {Own(bell).GetFloat("_glowAmount")}, " +
     $"shared material {outline.GetFloat("_glowAmount")}");
 Aim("the bell", 45);
 Aim("nothing", 180);
 
 hand.UpdateGrabbed();
-Console.WriteLine($"5. grabbed: drop help {hand.dropHelpImage.activeSelf}, interactor at {hand.interactor.transform.position}");
+Console.WriteLine($"grabbed: drop help {hand.dropHelpImage.activeSelf}, interactor at {hand.interactor.transform.position}");
 Aim("the can while held", 0);
 hand.ReleaseObject();
-Console.WriteLine($"5. released: drop help {hand.dropHelpImage.activeSelf}");
+Console.WriteLine($"released: drop help {hand.dropHelpImage.activeSelf}");
 hand.SetObjectGrabbed(true);
 Aim("the can after SetObjectGrabbed(true)", 0);
 hand.SetObjectGrabbed(false);
 Aim("the can after SetObjectGrabbed(false)", 0);
 
 hand.GenerateHint("Hold the trigger to pour");
-Console.WriteLine($"6. forced hint: canvas {hand.forcedHelpCanvas.activeSelf}, \"{hand.forcedTextTarget.text}\"");
+Console.WriteLine($"forced hint: canvas {hand.forcedHelpCanvas.activeSelf}, \"{hand.forcedTextTarget.text}\"");
 hand.Hidehint();
-Console.WriteLine($"6. hidden: canvas {hand.forcedHelpCanvas.activeSelf}");
+Console.WriteLine($"hidden: canvas {hand.forcedHelpCanvas.activeSelf}");
 
 hand.ForceRelease();
-Console.WriteLine($"7. ForceRelease after a hit: {holder.GrabbedObjects.Count} held");
+Console.WriteLine($"ForceRelease after a hit: {holder.GrabbedObjects.Count} held");
 
 var playArea = new GameObject("Play Area");
 TeleportAfterX teleporter = Scene.Teleporter(playArea);
-teleporter.Selected.AddListener(destination => Console.WriteLine($"9. Selected fired for {destination.Position}"));
+teleporter.Selected.AddListener(destination => Console.WriteLine($"Selected fired for {destination.Position}"));
 void Wait(string what)
 {
     float waited = 0;
@@ -95,7 +95,7 @@ void Wait(string what)
     {
         Engine.Frame(0.25f);
     }
-    Console.WriteLine($"9. {what}: play area at {playArea.transform.position} after {waited}s");
+    Console.WriteLine($"{what}: play area at {playArea.transform.position} after {waited}s");
 }
 
 teleporter.SetDestination(new ObjectPointer.EventData { Position = new Vector3(4, 0, 4) });
